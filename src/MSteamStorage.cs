@@ -110,14 +110,13 @@ namespace MSteam
             unsafe
             {
                 long size;
-                // The byte count is UTF-16 length, two bytes per char, so it matches the buffer
-                // only when StringToHGlobalAuto yields wide characters (as on Windows). For
-                // example, "abc" gives 6 bytes.
-                int size2 = data.Length * sizeof(char); // Hope chars are 2 byte characters ;)
+                // The byte count is UTF-16 length, two bytes per char, which matches the buffer
+                // that StringToHGlobalUni yields. For example, "abc" gives 6 bytes.
+                int size2 = data.Length * sizeof(char);
 
                 sbyte* m = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
 
-                void* n = Marshal.StringToHGlobalAuto(data).ToPointer();
+                void* n = Marshal.StringToHGlobalUni(data).ToPointer();
 
                 // Both unmanaged buffers stay alive until the native store returns and are freed
                 // right after.
@@ -155,7 +154,7 @@ namespace MSteam
 
                     // The text length comes from the reported file size, not the read count,
                     // halved for two-byte chars: a 6-byte file yields 3 characters.
-                    temp = Marshal.PtrToStringAuto(p, (int)(size / sizeof(char)));
+                    temp = Marshal.PtrToStringUni(p, (int)(size / sizeof(char)));
 
                     Marshal.FreeHGlobal(p);
                 }
