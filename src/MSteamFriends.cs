@@ -16,6 +16,12 @@ namespace MSteam
         unsafe ISteamFriends* m_iSteamFriends;
         unsafe SteamFriendsCallbackCatcher* _CallbackCatcher;
 
+        public unsafe MSteamFriends()
+        {
+            m_iSteamFriends = MHelpers.SteamFriends();
+            _CallbackCatcher = SteamFriendsCallbackCatcher.Create(this);
+        }
+
         protected void raise_OnPersonaStateChange(object sender, MSteamPersonaStateChangedArgs e)
         {
             // Copy the delegate first so a handler removed on another thread between the null
@@ -47,6 +53,8 @@ namespace MSteam
         {
             if (m_iSteamFriends == null)
                 FailedBecauseOfNull();
+            else
+                m_iSteamFriends->ActivateGameOverlay(pchDialog);
         }
 
         void FailedBecauseOfNull()
@@ -67,8 +75,18 @@ namespace MSteam
             this.raise_OnAvatarImageLoaded(this, new MSteamAvatarImageLoadedArgs(new MSteamID(steamID), imageIndex, width, height));
         }
 
+        internal void FirePersonaStateChange(CSteamID steamID, int changeFlags)
+        {
+            this.raise_OnPersonaStateChange(this, new MSteamPersonaStateChangedArgs(new MSteamID(steamID), changeFlags));
+        }
+
 
         #region IDisposable Members
+
+        unsafe void cpp_dispose()
+        {
+            MHelpers.deleteCatcher(ref _CallbackCatcher);
+        }
 
         /// <summary>
         /// Native resources are released only when managed is true, so this runs from Dispose and

@@ -46,5 +46,21 @@ namespace MSteam
 
         unsafe ISteamUser* m_iSteamUser;
         unsafe SteamUserCallbackCatcher* _CallbackCatcher;
+
+        public unsafe MSteamUser()
+        {
+            m_iSteamUser = MHelpers.SteamUser();
+            _CallbackCatcher = SteamUserCallbackCatcher.Create(this);
+        }
+
+        internal void FireUserStatsReceived(CGameID gameID, int result, CSteamID user)
+        {
+            this.raise_OnUserStatsReceived(this, new MSteamUserStatsReceivedArgs(new MGameID(gameID), result, new MSteamID(user)));
+        }
+
+        unsafe void cpp_dispose()
+        {
+            MHelpers.deleteCatcher(ref _CallbackCatcher);
+        }
 	}
 }

@@ -23,6 +23,17 @@ namespace MSteam
         private bool m_LocalUser;
 
         /// <summary>
+        /// The stats of the signed-in user.
+        /// </summary>
+        public unsafe MSteamUserStats()
+        {
+            m_iSteamUserStats = MHelpers.SteamUserStats();
+            m_LocalUser = true;
+            m_UsersSteamID = MHelpers.SteamUser()->GetSteamID().GetAccountID();
+            _CallbackCatcher = SteamUserStatsCallbackCatcher.Create(this);
+        }
+
+        /// <summary>
         /// Separate from raise_OnUserStatsReceived so that global stats results and per-user
         /// results reach different subscribers.
         /// </summary>
@@ -62,8 +73,35 @@ namespace MSteam
             return (m_LocalUser);
         }
 
+        /// <summary>
+        /// Every user's stats reach OnUserStatsReceivedGlobal; those of m_UsersSteamID reach
+        /// OnUserStatsReceived as well.
+        /// </summary>
+        internal void FireUserStatsReceived(CGameID gameID, int result, CSteamID user)
+        {
+            MSteamUserStatsReceivedArgs args = new MSteamUserStatsReceivedArgs(new MGameID(gameID), result, new MSteamID(user));
+            this.raise_OnUserStatsReceivedGlobal(this, args);
+            if (user.GetAccountID() == m_UsersSteamID)
+                this.raise_OnUserStatsReceived(this, args);
+        }
+
+        internal void FireUserStatsStored(CGameID gameID, int result)
+        {
+            this.raise_OnUserStatsStored(this, new MSteamUserStatsStoredArgs(new MGameID(gameID), result));
+        }
+
+        internal void FireUserStatsUnloaded(CSteamID user)
+        {
+            this.raise_OnUserStatsUnloaded(this, new MSteamSteamIDArgs(new MSteamID(user)));
+        }
+
 
         #region IDisposable Members
+
+        unsafe void cpp_dispose()
+        {
+            MHelpers.deleteCatcher(ref _CallbackCatcher);
+        }
 
         /// <summary>
         /// Only the managed path frees native state; a subclass overriding this should call the

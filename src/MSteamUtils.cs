@@ -86,6 +86,21 @@ namespace MSteam
            private unsafe ISteamUtils* m_iSteamUtils; 
            private unsafe SteamUtilsCallbackCatcher* _CallbackCatcher;
            #endregion
+
+           public unsafe MSteamUtils()
+           {
+               m_iSteamUtils = MHelpers.SteamUtils();
+               _CallbackCatcher = SteamUtilsCallbackCatcher.Create(this);
+           }
+
+           /// <summary>
+           /// Unregisters the shutdown notice, then ends the Steam API.
+           /// </summary>
+           private unsafe void end_program()
+           {
+               MHelpers.deleteCatcher(ref _CallbackCatcher);
+               SteamAPI.Shutdown();
+           }
            protected virtual void Dispose(bool disposing)
            {
                // Shutdown work runs only from an explicit Dispose call; a call with false does

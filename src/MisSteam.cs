@@ -270,6 +270,11 @@ namespace MSteam
 
         #endregion
 
+        internal unsafe MGameID(CGameID gameID)
+        {
+            m_cGameID = MHelpers.@new(gameID);
+        }
+
         #region Methods
 
         unsafe private void Cleanup()
@@ -348,6 +353,11 @@ namespace MSteam
         #region Members
         unsafe CSteamID* m_cSteamID;
         #endregion
+
+        internal unsafe MSteamID(CSteamID steamID)
+        {
+            m_cSteamID = MHelpers.@new(steamID);
+        }
 
         #region Methods
 
@@ -793,6 +803,17 @@ namespace MSteam
 
         #region Methods
 
+        public unsafe MLeaderboard()
+        {
+            m_iSteamUserStats = MHelpers.SteamUserStats();
+            m_callResultCatcher = MLeaderboardCallResultCatcher.Create(this);
+        }
+
+        unsafe private void Cleanup()
+        {
+            MHelpers.deleteCatcher(ref m_callResultCatcher);
+        }
+
         protected void raise_OnLeaderboardFindResult(object sender, MSteamBoolArgs args)
         {
             // Copying the delegate to a local first means a handler removed on another thread
@@ -864,6 +885,22 @@ namespace MSteam
             // Handlers run synchronously inside this call.
             raise_OnUploadScore(this, args);
 
+        }
+
+        /// <summary>
+        /// Keeps the board's handle for later requests; found only when the board exists.
+        /// </summary>
+        unsafe internal void FireOnLeaderboardFindResult(LeaderboardFindResult_t* pResult, [MarshalAs(UnmanagedType.U1)] bool bIOFailure)
+        {
+            m_waitingForCallResult = false;
+            m_CurrentLeaderboard = pResult->m_hSteamLeaderboard;
+            raise_OnLeaderboardFindResult(this, new MSteamBoolArgs(!bIOFailure && pResult->m_bLeaderboardFound != 0));
+        }
+
+        unsafe internal void FireOnDownloadScore(LeaderboardScoresDownloaded_t* pResult, [MarshalAs(UnmanagedType.U1)] bool bIOFailure)
+        {
+            m_waitingForCallResult = false;
+            raise_OnDownloadScore(this, new MSteamLeaderboardArgs(!bIOFailure, (int)m_RequestedDataType, pResult->m_cEntryCount));
         }
 
 
