@@ -79,7 +79,7 @@ public unsafe struct ISteamRemoteStorage
     /// </summary>
     public bool FileWrite(sbyte* pchFile, void* pvData, int cubData)
     {
-        GetQuota(out ulong total, out ulong available);
+        GetQuota(out _, out ulong available);
         if ((ulong)cubData > available + (ulong)GetFileSize(pchFile))
             return false;
         Directory.CreateDirectory(Folder);
