@@ -31,7 +31,7 @@ namespace MSteam
 
         private unsafe int cs_ContentGetSpaceInfoFree()
         {
-            MHelpers.SteamRemoteStorage()->GetQuota(out ulong total, out ulong available);
+            MHelpers.SteamRemoteStorage()->GetQuota(out _, out ulong available);
             return (int)available;
         }
 
