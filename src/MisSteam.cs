@@ -863,9 +863,9 @@ namespace MSteam
 
         unsafe internal void FireOnUploadScore(LeaderboardScoreUploaded_t* pResult, [MarshalAs(UnmanagedType.U1)] bool bIOFailure)
         {
-            // success depends on bIOFailure alone.
+            // success needs both a finished call and the server's success flag.
             bool success = true;
-            if (bIOFailure) success = false;
+            if (bIOFailure || pResult->m_bSuccess == 0) success = false;
 
             // Cleared before the event is raised, so a handler sees IsWorking() as false and can
             // start another request right away.

@@ -98,6 +98,7 @@ public struct LeaderboardScoresDownloaded_t
 
 public struct LeaderboardScoreUploaded_t
 {
+    public byte m_bSuccess;
     public int m_nScore;
     public byte m_bScoreChanged;
     public int m_nGlobalRankNew;

@@ -58,14 +58,17 @@ public unsafe class StatsTests
     public void AnUploadedScoreReachesOnUploadScoreWithTheCallFinished()
     {
         using MLeaderboard leaderboard = new MLeaderboard();
-        MSteamLeaderboardUploadedArgs uploaded = null;
+        List<MSteamLeaderboardUploadedArgs> uploads = new List<MSteamLeaderboardUploadedArgs>();
         bool workingInHandler = true;
-        leaderboard.OnUploadScore += (s, e) => { uploaded = e; workingInHandler = leaderboard.IsWorking(); };
+        leaderboard.OnUploadScore += (s, e) => { uploads.Add(e); workingInHandler = leaderboard.IsWorking(); };
 
-        SteamAPI.PostCallback(new LeaderboardScoreUploaded_t { m_nScore = 1234, m_bScoreChanged = 2, m_nGlobalRankNew = 9, m_nGlobalRankPrevious = 12 });
+        SteamAPI.PostCallback(new LeaderboardScoreUploaded_t { m_bSuccess = 1, m_nScore = 1234, m_bScoreChanged = 2, m_nGlobalRankNew = 9, m_nGlobalRankPrevious = 12 });
+        SteamAPI.PostCallback(new LeaderboardScoreUploaded_t { m_bSuccess = 0, m_nScore = 1234 });
         SteamAPI.RunCallbacks();
 
+        MSteamLeaderboardUploadedArgs uploaded = uploads[0];
         Assert.True(uploaded.SuccessFullUploaded);
+        Assert.False(uploads[1].SuccessFullUploaded);
         Assert.True(uploaded.ScoreChanged);
         Assert.Equal((1234, 9, 12), (uploaded.Score, uploaded.RankNew, uploaded.RankOld));
         Assert.False(workingInHandler);
