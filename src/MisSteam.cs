@@ -281,9 +281,10 @@ namespace MSteam
         {
             unsafe
             {
-                // Frees the native object; nothing in this class may read m_cGameID after this
-                // point.
+                // Frees the native object and clears the pointer, so a second Dispose frees
+                // nothing.
                 MHelpers.delete(m_cGameID);
+                m_cGameID = null;
             }
         }
 
@@ -365,9 +366,10 @@ namespace MSteam
         {
             unsafe
             {
-                // After this delete, every object still holding this MSteamID, such as event args
-                // or leaderboard entries, refers to freed memory.
+                // The pointer is cleared, so a second Dispose, from event args or leaderboard
+                // entries that share this MSteamID, frees nothing.
                 MHelpers.delete(m_cSteamID);
+                m_cSteamID = null;
             }
         }
 

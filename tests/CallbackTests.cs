@@ -41,6 +41,8 @@ public class CallbackTests
         Assert.NotNull(persona.SteamID);
         Assert.Equal((7, 64, 32), (avatar.ImageIndex, avatar.Width, avatar.Height));
         Assert.NotNull(avatar.SteamID);
+        avatar.SteamID.Dispose();
+        avatar.SteamID.Dispose();
     }
 
     [Fact]

@@ -52,6 +52,8 @@ public unsafe class StatsTests
         Assert.True(stored[0].GameID.CompareAppID(new AppID(480)));
         Assert.False(stored[2].GameID.CompareAppID(new AppID(480)));
         Assert.NotNull(unloaded.SteamID);
+        stored[1].GameID.Dispose();
+        stored[1].GameID.Dispose();
     }
 
     [Fact]
