@@ -306,10 +306,9 @@ namespace MSteam
 		[return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool  CompareAppID(AppID id)
         {
-            // The 32-bit app id is widened to 64 bits and compared with the whole game ID, so this
-            // is true only when no bit above the low 32 is set. For example, a game ID of 0x1F4
-            // matches app id 500, but the same value with any higher bit set does not.
-            return MHelpers.get_U64(m_cGameID) == id.GetAppID();
+            // Only the game ID's app id field is compared, so a mod or shortcut of the app matches
+            // too.
+            return m_cGameID->AppID() == id.GetAppID();
         }
 
 

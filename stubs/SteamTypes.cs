@@ -18,7 +18,7 @@ public struct CSteamID
     }
 }
 
-/// <summary>A game's 64-bit id: the app id in the low 32 bits, mod and type above them.</summary>
+/// <summary>A game's 64-bit id: the app id in the low 24 bits, the type and mod above them.</summary>
 public struct CGameID
 {
     ulong m_ulGameID;
@@ -31,6 +31,11 @@ public struct CGameID
     public ulong ConvertToUint64()
     {
         return m_ulGameID;
+    }
+
+    public uint AppID()
+    {
+        return (uint)(m_ulGameID & 0xFFFFFF);
     }
 }
 

@@ -50,7 +50,7 @@ public unsafe class StatsTests
         Assert.True(stored[0].GameID.op_Equality(stored[1].GameID));
         Assert.False(stored[0].GameID.op_Equality(stored[2].GameID));
         Assert.True(stored[0].GameID.CompareAppID(new AppID(480)));
-        Assert.False(stored[2].GameID.CompareAppID(new AppID(480)));
+        Assert.True(stored[2].GameID.CompareAppID(new AppID(480)));
         Assert.NotNull(unloaded.SteamID);
         stored[1].GameID.Dispose();
         stored[1].GameID.Dispose();
