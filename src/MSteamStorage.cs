@@ -43,61 +43,49 @@ namespace MSteam
 
         public int GetFileCount()
         {
-            int temp;
-
-            temp = cs_ContentGetFileCount();
-
-            return temp;
+            return cs_ContentGetFileCount();
         }
 
         public bool FileExists(string fileName)
         {
-            bool temp;
+            bool exists;
 
             unsafe
             {
                 // File names are passed to native code as ANSI bytes; each unmanaged copy must be
                 // freed with FreeHGlobal once the call returns.
-                sbyte* m = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
+                sbyte* name = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
 
-                temp = cs_ContentFileExists(m);
-                Marshal.FreeHGlobal(new IntPtr(m));
+                exists = cs_ContentFileExists(name);
+                Marshal.FreeHGlobal(new IntPtr(name));
 
             }
-            return temp;
+            return exists;
         }
 
         public int GetFileSize(string fileName)
         {
-            int temp;
+            int size;
 
             unsafe
             {
-                sbyte* m = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
+                sbyte* name = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
 
-                temp = cs_ContentGetFileSize(m);
-                Marshal.FreeHGlobal(new IntPtr(m));
+                size = cs_ContentGetFileSize(name);
+                Marshal.FreeHGlobal(new IntPtr(name));
 
             }
-            return temp;
+            return size;
         }
 
         public int GetSpaceInfoUsed()
         {
-            int temp;
-
-            temp = cs_ContentGetSpaceInfoUsed();
-
-            return temp;
+            return cs_ContentGetSpaceInfoUsed();
         }
 
         public int GetSpaceInfoFree()
         {
-            int temp;
-
-            temp = cs_ContentGetSpaceInfoFree();
-
-            return temp;
+            return cs_ContentGetSpaceInfoFree();
         }
 
         /// <summary>
@@ -105,28 +93,28 @@ namespace MSteam
         /// </summary>
         public bool StoreFile(string fileName, string data)
         {
-            bool temp;
+            bool stored;
 
             unsafe
             {
-                long size;
+                long result;
                 // The byte count is UTF-16 length, two bytes per char, which matches the buffer
                 // that StringToHGlobalUni yields. For example, "abc" gives 6 bytes.
-                int size2 = data.Length * sizeof(char);
+                int size = data.Length * sizeof(char);
 
-                sbyte* m = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
+                sbyte* name = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
 
-                void* n = Marshal.StringToHGlobalUni(data).ToPointer();
+                void* text = Marshal.StringToHGlobalUni(data).ToPointer();
 
                 // Both unmanaged buffers stay alive until the native store returns and are freed
                 // right after.
-                size = cs_ContentStoreFile(m, n, size2);
-                Marshal.FreeHGlobal(new IntPtr(n));
-                Marshal.FreeHGlobal(new IntPtr(m));
-                temp = (size & 0x01) > 0 ? true : false;
+                result = cs_ContentStoreFile(name, text, size);
+                Marshal.FreeHGlobal(new IntPtr(text));
+                Marshal.FreeHGlobal(new IntPtr(name));
+                stored = (result & 0x01) != 0;
 
             }
-            return temp;
+            return stored;
 
         }
 
@@ -136,33 +124,31 @@ namespace MSteam
         /// </summary>
         public string LoadFile(string fileName)
         {
-            string temp = null;
+            string text = null;
 
             unsafe
             {
-                sbyte* m = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
+                sbyte* name = (sbyte*)Marshal.StringToHGlobalAnsi(fileName).ToPointer();
 
-                if (cs_ContentFileExists(m))
+                if (cs_ContentFileExists(name))
                 {
-                    int size = cs_ContentGetFileSize(m);
+                    int size = cs_ContentGetFileSize(name);
 
-                    IntPtr p = Marshal.AllocHGlobal(size);
+                    IntPtr buffer = Marshal.AllocHGlobal(size);
 
-                    void* t = p.ToPointer();
-
-                    UInt32 read = (UInt32)(cs_ContentLoadFile(m, t, size) & 0xFFFFFFFF);
+                    cs_ContentLoadFile(name, buffer.ToPointer(), size);
 
                     // The text length comes from the reported file size, not the read count,
                     // halved for two-byte chars: a 6-byte file yields 3 characters.
-                    temp = Marshal.PtrToStringUni(p, (int)(size / sizeof(char)));
+                    text = Marshal.PtrToStringUni(buffer, size / sizeof(char));
 
-                    Marshal.FreeHGlobal(p);
+                    Marshal.FreeHGlobal(buffer);
                 }
 
                 // The name buffer is freed on both branches, after every native call that uses it.
-                Marshal.FreeHGlobal(new IntPtr(m));
+                Marshal.FreeHGlobal(new IntPtr(name));
 
-                return temp;
+                return text;
             }
 
         }
