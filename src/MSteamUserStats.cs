@@ -70,7 +70,7 @@ namespace MSteam
         /// </summary>
         public bool IsCurrentUser()
         {
-            return (m_LocalUser);
+            return m_LocalUser;
         }
 
         /// <summary>

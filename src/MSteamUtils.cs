@@ -31,11 +31,10 @@ namespace MSteam
            /// </summary>
            public static bool RestartAppIfNecessary()
            {
-               return (SteamAPI_RestartAppIfNecessary(SteamAppId));
+               return SteamAPI_RestartAppIfNecessary(SteamAppId);
            }
            private void FailedBecauseOfNull()
            {
-               return;
            }
 
            #region Events
@@ -64,19 +63,16 @@ namespace MSteam
 
            protected void raise_OnSteamShutdown(object s, EventArgs e)
            {
+               // Copying the field first means a handler removed on another thread cannot
+               // leave the field null between the check and the call.
+               DelegateSteamShutdown eventDelegate = m_OnSteamShutdown;
+               if (eventDelegate != null)
                {
-                   DelegateSteamShutdown eventDelegate;
-                   // Copying the field first means a handler removed on another thread cannot
-                   // leave the field null between the check and the call.
-                   eventDelegate = m_OnSteamShutdown;
-                   if ((eventDelegate != null))
-                   {
-                       eventDelegate(s, e);
-                   }
+                   eventDelegate(s, e);
                }
            }
 
-           unsafe public void FireSteamShutdown()
+           public void FireSteamShutdown()
            {
                // Handlers receive this instance as sender and null event arguments, so they must
                // not read e.
@@ -105,7 +101,7 @@ namespace MSteam
            {
                // Shutdown work runs only from an explicit Dispose call; a call with false does
                // nothing.
-               if (disposing == true)
+               if (disposing)
                {
                    end_program();
                }
