@@ -279,13 +279,10 @@ namespace MSteam
 
         unsafe private void Cleanup()
         {
-            unsafe
-            {
-                // Frees the native object and clears the pointer, so a second Dispose frees
-                // nothing.
-                MHelpers.delete(m_cGameID);
-                m_cGameID = null;
-            }
+            // Frees the native object and clears the pointer, so a second Dispose frees
+            // nothing.
+            MHelpers.delete(m_cGameID);
+            m_cGameID = null;
         }
 
         //--------------------------------------------------------------------------------------------------
@@ -363,13 +360,10 @@ namespace MSteam
 
         unsafe private void Cleanup()
         {
-            unsafe
-            {
-                // The pointer is cleared, so a second Dispose, from event args or leaderboard
-                // entries that share this MSteamID, frees nothing.
-                MHelpers.delete(m_cSteamID);
-                m_cSteamID = null;
-            }
+            // The pointer is cleared, so a second Dispose, from event args or leaderboard
+            // entries that share this MSteamID, frees nothing.
+            MHelpers.delete(m_cSteamID);
+            m_cSteamID = null;
         }
 
 
@@ -865,21 +859,14 @@ namespace MSteam
         unsafe internal void FireOnUploadScore(LeaderboardScoreUploaded_t* pResult, [MarshalAs(UnmanagedType.U1)] bool bIOFailure)
         {
             // success needs both a finished call and the server's success flag.
-            bool success = true;
-            if (bIOFailure || pResult->m_bSuccess == 0) success = false;
+            bool success = !bIOFailure && pResult->m_bSuccess != 0;
 
             // Cleared before the event is raised, so a handler sees IsWorking() as false and can
             // start another request right away.
             m_waitingForCallResult = false;
 
-            byte scoreChanged;
-            unsafe
-            {
-                // The native flag is a byte; the != 0 test below treats any nonzero value as a
-                // changed score.
-                scoreChanged = pResult->m_bScoreChanged;
-            }
-            MSteamLeaderboardUploadedArgs args = new MSteamLeaderboardUploadedArgs(success, scoreChanged != 0,
+            // The native flag is a byte; any nonzero value counts as a changed score.
+            MSteamLeaderboardUploadedArgs args = new MSteamLeaderboardUploadedArgs(success, pResult->m_bScoreChanged != 0,
                 pResult->m_nScore,
                 pResult->m_nGlobalRankNew,
                 pResult->m_nGlobalRankPrevious);
@@ -1028,12 +1015,9 @@ namespace MSteam
 
         private unsafe void Cleanup()
         {
-            unsafe
-            {
-                // The interface belongs to the Steam API, not this wrapper, so Cleanup only drops
-                // the pointer and never frees it.
-                m_iSteamApps = null;
-            }
+            // The interface belongs to the Steam API, not this wrapper, so Cleanup only drops
+            // the pointer and never frees it.
+            m_iSteamApps = null;
         }
 
 
